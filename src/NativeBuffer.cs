@@ -1,0 +1,23 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+
+[MiscellaneousBits(64)]
+[NativeCppClass]
+[DebugInfoInPDB]
+[StructLayout(LayoutKind.Sequential, Size = 12)]
+internal struct NativeBuffer
+{
+    /// <summary>
+    /// Frees the pointer held in the first four bytes of the buffer, skipping a zero pointer.
+    /// </summary>
+    [SpecialName]
+    public unsafe static void Release(NativeBuffer* instance)
+    {
+        uint num = (uint)(*(int*)instance);
+        if (num != 0)
+        {
+            Module1.free(num);
+        }
+    }
+}
