@@ -1,23 +1,24 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.VisualC;
+using f;
 
 [MiscellaneousBits(64)]
 [NativeCppClass]
 [DebugInfoInPDB]
 [StructLayout(LayoutKind.Sequential, Size = 12)]
-internal struct NativeBuffer
+internal struct TextBuffer
 {
     /// <summary>
     /// Frees the pointer held in the first four bytes of the buffer, skipping a zero pointer.
     /// </summary>
     [SpecialName]
-    public unsafe static void Release(NativeBuffer* instance)
+    public unsafe static void Release(TextBuffer* instance)
     {
         uint num = (uint)(*(int*)instance);
         if (num != 0)
         {
-            Module1.free(num);
+            Module1.free((void*)num);
         }
     }
 }
