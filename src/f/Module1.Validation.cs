@@ -7,6 +7,10 @@ namespace f
 		/// The pseudo-random state that SetSeed stores and ku steps.
 		/// </summary>
 		internal static uint gw;
+		/// <summary>
+		/// Shift amounts of the MD5 steps: four per round, used in turn.
+		/// </summary>
+		internal static readonly byte[] Md5Shifts = { 7, 12, 17, 22, 5, 9, 14, 20, 4, 11, 16, 23, 6, 10, 15, 21 };
 		internal static int ku()
 		{
 			// A linear congruential step. Bits 16..30 of the new state give 0..32767.
@@ -66,6 +70,111 @@ namespace f
 				size -= 1;
 				to[size] = from[size];
 			}
+		}
+		/// <summary>
+		/// Adds length bytes of input to the digest. Each 64-byte block is transformed as the
+		/// buffer at offset 24 fills, and the rest waits there.
+		/// </summary>
+		internal unsafe static void UpdateMd5(MD5_CONTEXT* context, byte* input, uint length)
+		{
+			uint* count = (uint*)((byte*)context + 16);
+			byte* buffer = (byte*)context + 24;
+			uint index = (count[0] >> 3) & 63;
+			// The bit count is 64 bits wide: a carry out of the low word goes into the high word.
+			uint bits = length << 3;
+			count[0] = count[0] + bits;
+			if (count[0] < bits)
+			{
+				count[1] = count[1] + 1;
+			}
+			count[1] = count[1] + (length >> 29);
+			while (length != 0)
+			{
+				length -= 1;
+				buffer[index] = *input;
+				input += 1;
+				index += 1;
+				if (index == 64)
+				{
+					TransformMd5(context, buffer);
+					index = 0;
+				}
+			}
+		}
+		/// <summary>
+		/// Pads the message and appends its bit count, then writes the 16-byte digest, first
+		/// state word first.
+		/// </summary>
+		internal unsafe static void FinalMd5(byte* digest, MD5_CONTEXT* context)
+		{
+			byte* bits = stackalloc byte[8];
+			byte pad = 128;
+			// The bit count is saved first, since the padding adds to it.
+			EncodeWords(bits, (uint*)((byte*)context + 16), 8);
+			// One 0x80 byte, then zeros until 56 bytes of the block are filled, leaving 8 for the
+			// bit count.
+			do
+			{
+				UpdateMd5(context, &pad, 1);
+				pad = 0;
+			}
+			while (((*(uint*)((byte*)context + 16) >> 3) & 63) != 56);
+			UpdateMd5(context, bits, 8);
+			EncodeWords(digest, (uint*)context, 16);
+		}
+		/// <summary>
+		/// Runs the 64 steps of RFC 1321 on one 64-byte block and adds the result to the state
+		/// words.
+		/// </summary>
+		internal unsafe static void TransformMd5(MD5_CONTEXT* context, byte* block)
+		{
+			uint* state = (uint*)context;
+			uint* words = stackalloc uint[16];
+			DecodeWords(words, block, 64);
+			uint a = state[0];
+			uint b = state[1];
+			uint c = state[2];
+			uint d = state[3];
+			int step = 0;
+			do
+			{
+				uint mixed;
+				int word;
+				// Each round of 16 steps has its own function and order of message words.
+				if (step < 16)
+				{
+					mixed = (b & c) | (~b & d);
+					word = step;
+				}
+				else if (step < 32)
+				{
+					mixed = (d & b) | (~d & c);
+					word = (5 * step + 1) & 15;
+				}
+				else if (step < 48)
+				{
+					mixed = b ^ c ^ d;
+					word = (3 * step + 5) & 15;
+				}
+				else
+				{
+					mixed = c ^ (b | ~d);
+					word = (7 * step) & 15;
+				}
+				// The constant of step i is the integer part of 2^32 * |sin(i + 1)|.
+				uint sum = a + mixed + (uint)(Math.Abs(Math.Sin(step + 1)) * 4294967296.0) + words[word];
+				int shift = Md5Shifts[(step >> 4) * 4 + (step & 3)];
+				a = d;
+				d = c;
+				c = b;
+				b = b + ((sum << shift) | (sum >> (32 - shift)));
+				step += 1;
+			}
+			while (step < 64);
+			state[0] = state[0] + a;
+			state[1] = state[1] + b;
+			state[2] = state[2] + c;
+			state[3] = state[3] + d;
 		}
 		/// <summary>
 		/// Returns the expiry day number that serialNumber carries when it was made for the key
@@ -132,9 +241,78 @@ namespace f
 			}
 			return (int)(number >> 16);
 		}
+		/// <summary>
+		/// Returns 1 when activationKey is the MD5 digest of the serial number, the publisher ID,
+		/// the activation ID and this machine's two words, written as 32 hexadecimal digits.
+		/// Every '-' in the key is skipped. Anything else, or a null or empty argument, gives 0.
+		/// </summary>
 		internal unsafe static int ValidateActivation(sbyte* serialNumber, sbyte* publisherID, sbyte* activationID, sbyte* activationKey)
 		{
-			throw new NotImplementedException();
+			ushort serialLength = GetLength(serialNumber);
+			ushort publisherLength = GetLength(publisherID);
+			ushort activationLength = GetLength(activationID);
+			if (serialLength == 0 || publisherLength == 0 || activationLength == 0 || GetLength(activationKey) == 0)
+			{
+				return 0;
+			}
+			MD5_CONTEXT context;
+			_MEMORYSTATUS status;
+			sbyte* root = stackalloc sbyte[260];
+			uint* words = stackalloc uint[2];
+			byte* machine = stackalloc byte[8];
+			byte* digest = stackalloc byte[16];
+			// The machine's first word is the volume serial number of the Windows drive, whose
+			// root is the first three characters of the Windows folder, such as C:\.
+			GetWindowsDirectoryA(root, 260);
+			root[3] = 0;
+			words[0] = 0;
+			GetVolumeInformationA(root, null, 0, words, null, null, null, 0);
+			status.dwLength = (uint)sizeof(_MEMORYSTATUS);
+			GlobalMemoryStatus(&status);
+			words[1] = status.dwTotalPhys;
+			EncodeWords(machine, words, 8);
+			InitMd5(&context);
+			UpdateMd5(&context, (byte*)serialNumber, serialLength);
+			UpdateMd5(&context, (byte*)publisherID, publisherLength);
+			UpdateMd5(&context, (byte*)activationID, activationLength);
+			UpdateMd5(&context, machine, 8);
+			FinalMd5(digest, &context);
+			short count = 0;
+			while (*activationKey != 0)
+			{
+				byte character = ToLower((byte)*activationKey);
+				activationKey += 1;
+				if (character == 45)
+				{
+					continue;
+				}
+				int value;
+				if (isdigit(character) != 0)
+				{
+					value = character - 48;
+				}
+				else if (character >= 97 && character <= 102)
+				{
+					value = character - 87;
+				}
+				else
+				{
+					return 0;
+				}
+				if (count >= 32)
+				{
+					return 0;
+				}
+				// Digit 2n is the high half of digest byte n, digit 2n + 1 its low half.
+				int expected = digest[count >> 1];
+				expected = ((count & 1) == 0) ? expected >> 4 : expected & 15;
+				if (value != expected)
+				{
+					return 0;
+				}
+				count = (short)(count + 1);
+			}
+			return (count == 32) ? 1 : 0;
 		}
 	}
 }
