@@ -177,6 +177,22 @@ namespace f
 			state[3] = state[3] + d;
 		}
 		/// <summary>
+		/// Returns the worth of a digit (0..9) or a case-folded letter (a..z, 10..35), or -1 for
+		/// any other character.
+		/// </summary>
+		internal static int SymbolValue(int character)
+		{
+			if (isdigit(character) != 0)
+			{
+				return character - 48;
+			}
+			if (isalpha(character) != 0)
+			{
+				return character - 87;
+			}
+			return -1;
+		}
+		/// <summary>
 		/// Returns the expiry day number that serialNumber carries when it was made for the key
 		/// number of its prefix and keys, else 0. Any key may be null.
 		/// </summary>
@@ -210,22 +226,9 @@ namespace f
 				{
 					continue;
 				}
-				int value;
-				// Digits are worth 0..9 and the case-folded letters a..z 10..35.
-				if (isdigit(character) != 0)
-				{
-					value = character - 48;
-				}
-				else if (isalpha(character) != 0)
-				{
-					value = character - 87;
-				}
-				else
-				{
-					return 0;
-				}
+				int value = SymbolValue(character);
 				count = (short)(count + 1);
-				if (count > 7)
+				if (value < 0 || count > 7)
 				{
 					return 0;
 				}
@@ -286,20 +289,9 @@ namespace f
 				{
 					continue;
 				}
-				int value;
-				if (isdigit(character) != 0)
-				{
-					value = character - 48;
-				}
-				else if (character >= 97 && character <= 102)
-				{
-					value = character - 87;
-				}
-				else
-				{
-					return 0;
-				}
-				if (count >= 32)
+				// A hexadecimal digit is a symbol worth less than 16.
+				int value = SymbolValue(character);
+				if (value < 0 || value > 15 || count >= 32)
 				{
 					return 0;
 				}
