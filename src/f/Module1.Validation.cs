@@ -4,24 +4,24 @@ namespace f
 	internal partial class Module1
 	{
 		/// <summary>
-		/// The pseudo-random state that SetSeed stores and ku steps.
+		/// The pseudo-random state that SetSeed stores and StepRandom steps.
 		/// </summary>
-		internal static uint gw;
+		internal static uint randomState;
 		/// <summary>
 		/// Shift amounts of the MD5 steps: four per round, used in turn.
 		/// </summary>
 		internal static readonly byte[] Md5Shifts = { 7, 12, 17, 22, 5, 9, 14, 20, 4, 11, 16, 23, 6, 10, 15, 21 };
-		internal static int ku()
+		internal static int StepRandom()
 		{
 			// A linear congruential step. Bits 16..30 of the new state give 0..32767.
-			gw = gw * 214013 + 2531011;
-			return (int)((gw >> 16) & 32767);
+			randomState = randomState * 214013 + 2531011;
+			return (int)((randomState >> 16) & 32767);
 		}
 		/// <summary>
 		/// Folds each character of text, case-folded, into value and returns it. A null text
 		/// leaves value unchanged.
 		/// </summary>
-		internal unsafe static int ky(int value, sbyte* text)
+		internal unsafe static int HashText(int value, sbyte* text)
 		{
 			if (text != null)
 			{
@@ -33,21 +33,21 @@ namespace f
 			}
 			return value;
 		}
-		internal unsafe static int kz(int hash, sbyte* namekey, sbyte* special)
+		internal unsafe static int HashKeys(int hash, sbyte* namekey, sbyte* special)
 		{
-			return ky(ky(hash, namekey), special);
+			return HashText(HashText(hash, namekey), special);
 		}
 		/// <summary>
-		/// Copies at most length - 1 characters of text into buffer and then a zero. With flag
+		/// Copies at most length - 1 characters of text into buffer and then a zero. With foldCase
 		/// nonzero, each character is case-folded.
 		/// </summary>
-		internal unsafe static void YXKHNW(sbyte* text, byte* buffer, short length, int flag)
+		internal unsafe static void CopyText(sbyte* text, byte* buffer, short length, int foldCase)
 		{
 			short count = 0;
 			while (count < length - 1 && *text != 0)
 			{
 				byte character = (byte)*text;
-				*buffer = (flag != 0) ? ToLower(character) : character;
+				*buffer = (foldCase != 0) ? ToLower(character) : character;
 				buffer += 1;
 				text += 1;
 				count = (short)(count + 1);
@@ -57,7 +57,7 @@ namespace f
 		/// <summary>
 		/// Makes target hold a copy of the used bytes of source.
 		/// </summary>
-		internal unsafe static void lo(MemoryBlock* target, MemoryBlock* source)
+		internal unsafe static void CopyBlock(MemoryBlock* target, MemoryBlock* source)
 		{
 			int size = GetUsedSize(source);
 			ResizeBlock(target, size, 0);
@@ -214,7 +214,7 @@ namespace f
 			// A zero in place of the first '-' ends the prefix.
 			*dash = 0;
 			ushort keyNumber = MakeKeyNumber((sbyte*)buffer, nameBasedKey, extraDataKey);
-			SetSeed((ushort)ky(keyNumber, publisherKey));
+			SetSeed((ushort)HashText(keyNumber, publisherKey));
 			ulong number = 0;
 			short count = 0;
 			sbyte* current = dash + 1;

@@ -138,17 +138,17 @@ namespace f
 		}
 		internal static void SetSeed(ushort seed)
 		{
-			gw = seed;
+			randomState = seed;
 		}
 		internal static ushort NextRandom()
 		{
-			return (ushort)ku();
+			return (ushort)StepRandom();
 		}
 		internal unsafe static ushort MakeKeyNumber(sbyte* prefix, sbyte* namekey, sbyte* special)
 		{
 			// The mask keeps the low 15 bits (0..32767), and the offset moves the result into
 			// 6007..38774. This always fits in a ushort.
-			return (ushort)((kz(ky(0, prefix), namekey, special) & 32767) + 6007);
+			return (ushort)((HashKeys(HashText(0, prefix), namekey, special) & 32767) + 6007);
 		}
 		internal static byte ShiftByte(byte @byte, short amount)
 		{
@@ -164,7 +164,7 @@ namespace f
 		}
 		internal unsafe static void CopyToBuffer(byte* buffer, sbyte* @string, short length)
 		{
-			YXKHNW(@string, buffer, length, 1);
+			CopyText(@string, buffer, length, 1);
 		}
 		internal unsafe static short Today()
 		{
@@ -297,7 +297,7 @@ namespace f
 		}
 		internal unsafe static TextBuffer* AssignText(TextBuffer* target, TextBuffer* source)
 		{
-			lo((MemoryBlock*)target, (MemoryBlock*)source);
+			CopyBlock((MemoryBlock*)target, (MemoryBlock*)source);
 			return target;
 		}
 		internal unsafe static int GetUsedSize(TextBuffer* @string)
