@@ -1,9 +1,5 @@
-using Microsoft.Win32;
 using System;
-using System.Data.OleDb;
-using System.Resources;
 using System.Runtime.CompilerServices;
-using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 namespace f
