@@ -1,11 +1,8 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Microsoft.VisualC;
 using f;
 
-[MiscellaneousBits(64)]
 [NativeCppClass]
-[DebugInfoInPDB]
 [StructLayout(LayoutKind.Sequential, Size = 12)]
 internal struct TextBuffer
 {
