@@ -44,15 +44,15 @@ namespace f
 		public static extern unsafe void free(void* memory);
 		internal unsafe static string CopyToString(sbyte* source, int maximum)
 		{
-			return Marshal.PtrToStringAnsi((IntPtr)(void*)source, (int)strlen(source));
+			return Marshal.PtrToStringAnsi((IntPtr)source, (int)strlen(source));
 		}
-		internal unsafe static sbyte* strchr(sbyte* _Str, int _Ch)
+		internal unsafe static sbyte* strchr(sbyte* text, int character)
 		{
-			return NativeStrchr(_Str, _Ch);
+			return NativeStrchr(text, character);
 		}
-		internal unsafe static sbyte* strstr(sbyte* _Str, sbyte* _SubStr)
+		internal unsafe static sbyte* strstr(sbyte* text, sbyte* part)
 		{
-			return NativeStrstr(_Str, _SubStr);
+			return NativeStrstr(text, part);
 		}
 		internal unsafe static void FreeText(TextBuffer* text)
 		{
@@ -62,9 +62,9 @@ namespace f
 				free(buffer);
 			}
 		}
-		internal unsafe static long GetTime(long* _Time)
+		internal unsafe static long GetTime(long* time)
 		{
-			return _time64(_Time);
+			return _time64(time);
 		}
 		internal static byte ToLower(byte @byte)
 		{
@@ -150,11 +150,11 @@ namespace f
 		{
 			if (amount > 0)
 			{
-				return (byte)(@byte << (int)(amount & 255));
+				return (byte)(@byte << (amount & 255));
 			}
 			if (amount < 0)
 			{
-				return (byte)((uint)@byte >> (int)((byte)(-amount) & 0x1F));
+				return (byte)((uint)@byte >> ((byte)(-amount) & 0x1F));
 			}
 			return @byte;
 		}
