@@ -12,10 +12,10 @@ internal struct TextBuffer
     [SpecialName]
     public unsafe static void Release(TextBuffer* instance)
     {
-        uint num = (uint)(*(int*)instance);
-        if (num != 0)
+        uint address = (uint)(*(int*)instance);
+        if (address != 0)
         {
-            Module1.free((void*)num);
+            Module1.free((void*)address);
         }
     }
 }
