@@ -184,11 +184,11 @@ namespace f
 		{
 			if (isdigit(character) != 0)
 			{
-				return character - '0';
+				return character - 48;
 			}
 			if (isalpha(character) != 0)
 			{
-				return character - 'a' + 10;
+				return character - 87;
 			}
 			return -1;
 		}
@@ -206,7 +206,7 @@ namespace f
 				return 0;
 			}
 			CopyToBuffer(buffer, serialNumber, 64);
-			sbyte* dash = strchr((sbyte*)buffer, '-');
+			sbyte* dash = strchr((sbyte*)buffer, 45);
 			if (dash == null || dash == (sbyte*)buffer)
 			{
 				return 0;
@@ -222,7 +222,7 @@ namespace f
 			{
 				int character = *current;
 				current += 1;
-				if (character == '-')
+				if (character == 45)
 				{
 					continue;
 				}
@@ -238,7 +238,7 @@ namespace f
 			}
 			// The high 16 bits are the expiry day number, the low 16 the key number the serial
 			// number was made for.
-			if (count != 7 || number > uint.MaxValue || (ushort)number != keyNumber)
+			if (count != 7 || number > 0xFFFFFFFF || (ushort)number != keyNumber)
 			{
 				return 0;
 			}
@@ -285,7 +285,7 @@ namespace f
 			{
 				byte character = ToLower((byte)*activationKey);
 				activationKey += 1;
-				if (character == '-')
+				if (character == 45)
 				{
 					continue;
 				}

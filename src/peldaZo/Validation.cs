@@ -13,18 +13,29 @@ namespace peldaZo
         /// </summary>
         public unsafe static int ValidateSerialNumber(string serialNumber, string nameBasedKey, string extraDataKey, string publisherKey)
         {
-            IntPtr szPubKey = Marshal.StringToHGlobalAnsi(publisherKey);
-            IntPtr szExtraKey = Marshal.StringToHGlobalAnsi(extraDataKey);
-            IntPtr szNameKey = Marshal.StringToHGlobalAnsi(nameBasedKey);
-            IntPtr szSN = Marshal.StringToHGlobalAnsi(serialNumber);
+            int num;
+            IntPtr ptr;
+            IntPtr ptr2;
+            IntPtr ptr3;
+            IntPtr ptr4;
+            ptr4 = new IntPtr();
+            ptr3 = new IntPtr();
+            ptr2 = new IntPtr();
+            ptr = new IntPtr();
+            IntPtr stringPointer = ptr = Marshal.StringToHGlobalAnsi(publisherKey);
+            IntPtr validKeys_ = ptr2 = Marshal.StringToHGlobalAnsi(extraDataKey);
+            IntPtr ptrKeys = ptr3 = Marshal.StringToHGlobalAnsi(nameBasedKey);
+            IntPtr szSN = ptr4 = Marshal.StringToHGlobalAnsi(serialNumber);
             // All four buffers must stay allocated until this call returns, so they are freed only
             // afterwards.
-            int num = Module1.ValidateSerialNumber((sbyte*)szSN.ToPointer(), (sbyte*)szNameKey.ToPointer(), (sbyte*)szExtraKey.ToPointer(), (sbyte*)szPubKey.ToPointer());
-            Marshal.FreeHGlobal(szSN);
-            Marshal.FreeHGlobal(szNameKey);
-            Marshal.FreeHGlobal(szExtraKey);
-            Marshal.FreeHGlobal(szPubKey);
-            return num;
+            num = Module1.ValidateSerialNumber((sbyte*)szSN.ToPointer(), (sbyte*)ptrKeys.ToPointer(), (sbyte*)validKeys_.ToPointer(), (sbyte*)stringPointer.ToPointer());
+            Marshal.FreeHGlobal(ptr4);
+            Marshal.FreeHGlobal(ptr3);
+            Marshal.FreeHGlobal(ptr2);
+            Marshal.FreeHGlobal(ptr);
+            // Whatever the native code returns is passed through unchanged, with zero returned as
+            // zero.
+            return (num == 0) ? 0 : num;
         }
 
         /// <summary>
@@ -33,12 +44,18 @@ namespace peldaZo
         /// </summary>
         public unsafe static int ValidateActivation(string serialNumber, string publisherID, string activationID, string activationKey)
         {
-            IntPtr szActKey = Marshal.StringToHGlobalAnsi(activationKey);
-            IntPtr szActID = Marshal.StringToHGlobalAnsi(activationID);
-            IntPtr szPubID = Marshal.StringToHGlobalAnsi(publisherID);
-            IntPtr szSN = Marshal.StringToHGlobalAnsi(serialNumber);
+            IntPtr szActKey = new IntPtr();
+            IntPtr szActID = new IntPtr();
+            IntPtr szPubID = new IntPtr();
+            IntPtr szSN = new IntPtr();
 
-            int num = Module1.ValidateActivation((sbyte*)szSN.ToPointer(), (sbyte*)szPubID.ToPointer(), (sbyte*)szActID.ToPointer(), (sbyte*)szActKey.ToPointer());
+            szActKey = Marshal.StringToHGlobalAnsi(activationKey);
+            szActID = Marshal.StringToHGlobalAnsi(activationID);
+            szPubID = Marshal.StringToHGlobalAnsi(publisherID);
+            szSN = Marshal.StringToHGlobalAnsi(serialNumber);
+
+            int num;
+            num = Module1.ValidateActivation((sbyte*)szSN.ToPointer(), (sbyte*)szPubID.ToPointer(), (sbyte*)szActID.ToPointer(), (sbyte*)szActKey.ToPointer());
             Marshal.FreeHGlobal(szSN);
             Marshal.FreeHGlobal(szPubID);
             Marshal.FreeHGlobal(szActID);
@@ -52,7 +69,8 @@ namespace peldaZo
         /// </summary>
         public static int Today()
         {
-            return Module1.Today();
+            int num = Module1.Today();
+            return num;
         }
     }
 }
