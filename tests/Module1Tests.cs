@@ -41,11 +41,11 @@ namespace peldaZo.Tests
         {
             fixed (byte* upper = Encoding.ASCII.GetBytes("AbC\0"), lower = Encoding.ASCII.GetBytes("abc\0"))
             {
-                Assert.Equal(Module1.HashText(7, (sbyte*)lower), Module1.HashText(7, (sbyte*)upper));
-                Assert.NotEqual(Module1.HashText(7, (sbyte*)lower), Module1.HashText(8, (sbyte*)lower));
-                Assert.Equal(7, Module1.HashText(7, null));
-                Assert.Equal(Module1.HashText(7, (sbyte*)lower), Module1.HashKeys(7, (sbyte*)lower, null));
-                Assert.Equal(Module1.HashText(7, (sbyte*)lower), Module1.HashKeys(7, null, (sbyte*)lower));
+                Assert.Equal(Module1.ky(7, (sbyte*)lower), Module1.ky(7, (sbyte*)upper));
+                Assert.NotEqual(Module1.ky(7, (sbyte*)lower), Module1.ky(8, (sbyte*)lower));
+                Assert.Equal(7, Module1.ky(7, null));
+                Assert.Equal(Module1.ky(7, (sbyte*)lower), Module1.kz(7, (sbyte*)lower, null));
+                Assert.Equal(Module1.ky(7, (sbyte*)lower), Module1.kz(7, null, (sbyte*)lower));
             }
         }
 

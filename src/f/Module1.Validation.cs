@@ -4,24 +4,24 @@ namespace f
 	internal partial class Module1
 	{
 		/// <summary>
-		/// The pseudo-random state that SetSeed stores and StepRandom steps.
+		/// The pseudo-random state that SetSeed stores and ku steps.
 		/// </summary>
-		internal static uint randomState;
+		internal static uint gw;
 		/// <summary>
 		/// Shift amounts of the MD5 steps: four per round, used in turn.
 		/// </summary>
 		internal static readonly byte[] Md5Shifts = { 7, 12, 17, 22, 5, 9, 14, 20, 4, 11, 16, 23, 6, 10, 15, 21 };
-		internal static int StepRandom()
+		internal static int ku()
 		{
 			// A linear congruential step. Bits 16..30 of the new state give 0..32767.
-			randomState = randomState * 214013 + 2531011;
-			return (int)((randomState >> 16) & 32767);
+			gw = gw * 214013 + 2531011;
+			return (int)((gw >> 16) & 32767);
 		}
 		/// <summary>
 		/// Folds each character of text, case-folded, into value and returns it. A null text
 		/// leaves value unchanged.
 		/// </summary>
-		internal unsafe static int HashText(int value, sbyte* text)
+		internal unsafe static int ky(int value, sbyte* text)
 		{
 			if (text != null)
 			{
@@ -33,9 +33,9 @@ namespace f
 			}
 			return value;
 		}
-		internal unsafe static int HashKeys(int hash, sbyte* namekey, sbyte* special)
+		internal unsafe static int kz(int hash, sbyte* namekey, sbyte* special)
 		{
-			return HashText(HashText(hash, namekey), special);
+			return ky(ky(hash, namekey), special);
 		}
 		/// <summary>
 		/// Copies at most length - 1 characters of text into buffer and then a zero. With foldCase
@@ -214,7 +214,7 @@ namespace f
 			// A zero in place of the first '-' ends the prefix.
 			*dash = 0;
 			ushort keyNumber = MakeKeyNumber((sbyte*)buffer, nameBasedKey, extraDataKey);
-			SetSeed((ushort)HashText(keyNumber, publisherKey));
+			SetSeed((ushort)ky(keyNumber, publisherKey));
 			ulong number = 0;
 			short count = 0;
 			sbyte* current = dash + 1;

@@ -134,17 +134,17 @@ namespace f
 		}
 		internal static void SetSeed(ushort seed)
 		{
-			randomState = seed;
+			gw = seed;
 		}
 		internal static ushort NextRandom()
 		{
-			return (ushort)StepRandom();
+			return (ushort)ku();
 		}
 		internal unsafe static ushort MakeKeyNumber(sbyte* prefix, sbyte* namekey, sbyte* special)
 		{
 			// The mask keeps the low 15 bits (0..32767), and the offset moves the result into
 			// 6007..38774. This always fits in a ushort.
-			return (ushort)((HashKeys(HashText(0, prefix), namekey, special) & 32767) + 6007);
+			return (ushort)((kz(ky(0, prefix), namekey, special) & 32767) + 6007);
 		}
 		internal static byte ShiftByte(byte @byte, short amount)
 		{
